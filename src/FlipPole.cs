@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [RequireComponent(typeof(AudioSource))]
-public class Pole : MonoBehaviour {
+public class FlipPole : MonoBehaviour {
 	float force = 2.0f;
 	bool trigger;
 	float lastScaleY;
