@@ -95,7 +95,7 @@ public static class Host {
 		Engine.Frame(words.Where(w => w[0] == '@').Select(w => w.Substring(1)).ToArray());
 
 		Transform man = GameObject.Find("Man").transform;
-		return string.Format("[{0}] cube {1} v {2} angle {3:F1} poles {4:F2} {5:F2} {6:F2} {7:F2} man frame {8} scale {9} angle {10:F1} camera {11} blur {12}",
+		return string.Format("[{0}] cube {1} v {2} angle {3:F1} poles {4:F2} {5:F2} {6:F2} {7:F2} man frame {8} facing {9} angle {10:F1} camera {11} blur {12}",
 			string.Join("] [", GUILayout.boxes).Replace("\n", " / "), cube.transform.position, cube.rigidbody.velocity, cube.transform.eulerAngles.z,
 			Length("DownPole"), Length("RightPole"), Length("LeftPole"), Length("UpPole"), man.GetComponent<SpriteSheetUVTexture>().frame, man.localScale.x, man.eulerAngles.z,
 			GameObject.Find("Camera").transform.position, GameObject.Find("Camera").GetComponent<MotionBlur>().blurAmount);
