@@ -39,17 +39,17 @@ public class Cube : MonoBehaviour {
 		torque.z = -Input.GetAxis("Horizontal") * accel;
 
 		if (Input.GetButton("SlowmotionL")) {
-			Time.timeScale *= 0.5f;
+			Time.timeScale *= slowFactor;
 		}
 		else {
-			Time.timeScale *= (1.0f + Input.GetAxis("SlowmotionL") * 0.5f);
+			Time.timeScale *= (1.0f + Input.GetAxis("SlowmotionL") * slowFactor);
 		}
 
 		if (Input.GetButton("SlowmotionR")) {
-			Time.timeScale *= 0.5f;
+			Time.timeScale *= slowFactor;
 		}
 		else {
-			Time.timeScale *= (1.0f - Input.GetAxis("SlowmotionR") * 0.5f);
+			Time.timeScale *= (1.0f - Input.GetAxis("SlowmotionR") * slowFactor);
 		}
 
 		gameObject.rigidbody.AddTorque(torque);
