@@ -14,7 +14,7 @@ public class Cube : MonoBehaviour {
 	public GameObject upPole;
 	public Vector3 poleMaxScale = new Vector3(1.0f, 4.5f, 1.0f);
 	Vector3 poleMinScale = new Vector3(1.0f, 0.1f, 1.0f);
-	float leap = 0.2f;
+	float lerpRate = 0.2f;
 
 	public GameObject manObject;
 
@@ -69,31 +69,31 @@ public class Cube : MonoBehaviour {
 
 		// Poles
 		if (Input.GetButton("Down")) {
-			downPole.transform.localScale = Vector3.Lerp (downPole.transform.localScale, poleMaxScale, leap);
+			downPole.transform.localScale = Vector3.Lerp (downPole.transform.localScale, poleMaxScale, lerpRate);
 		}
 		else {
-			downPole.transform.localScale = Vector3.Lerp (downPole.transform.localScale, poleMinScale, leap);
+			downPole.transform.localScale = Vector3.Lerp (downPole.transform.localScale, poleMinScale, lerpRate);
 		}
 
 		if (Input.GetButton("Right")) {
-			rightPole.transform.localScale = Vector3.Lerp (rightPole.transform.localScale, poleMaxScale, leap);
+			rightPole.transform.localScale = Vector3.Lerp (rightPole.transform.localScale, poleMaxScale, lerpRate);
 		}
 		else {
-			rightPole.transform.localScale = Vector3.Lerp (rightPole.transform.localScale, poleMinScale, leap);
+			rightPole.transform.localScale = Vector3.Lerp (rightPole.transform.localScale, poleMinScale, lerpRate);
 		}
 
 		if (Input.GetButton("Left")) {
-			leftPole.transform.localScale = Vector3.Lerp (leftPole.transform.localScale, poleMaxScale, leap);
+			leftPole.transform.localScale = Vector3.Lerp (leftPole.transform.localScale, poleMaxScale, lerpRate);
 		}
 		else {
-			leftPole.transform.localScale = Vector3.Lerp (leftPole.transform.localScale, poleMinScale, leap);
+			leftPole.transform.localScale = Vector3.Lerp (leftPole.transform.localScale, poleMinScale, lerpRate);
 		}
 
 		if (Input.GetButton("Up")) {
-			upPole.transform.localScale = Vector3.Lerp (upPole.transform.localScale, poleMaxScale, leap);
+			upPole.transform.localScale = Vector3.Lerp (upPole.transform.localScale, poleMaxScale, lerpRate);
 		}
 		else {
-			upPole.transform.localScale = Vector3.Lerp (upPole.transform.localScale, poleMinScale, leap);
+			upPole.transform.localScale = Vector3.Lerp (upPole.transform.localScale, poleMinScale, lerpRate);
 		}
 	}
 
